@@ -57,9 +57,8 @@ namespace GalnoLio.Blazor.Common.Controls.Bootstrap
             builder.AddAttribute(8, "Items", Items);
             builder.AddAttribute(9, "ItemsFilter", ItemsFilter);
             builder.AddAttribute(10, "SelectedItem", SelectedItem);
-            // Only sets the local SelectedItem; the component's own SelectedItemChanged is not
-            // raised from here.
-            builder.AddAttribute(11, "SelectedItemChanged", EventCallback.Factory.Create<TItem>(this, value => SelectedItem = value));
+            // Sets the local SelectedItem and raises this component's own SelectedItemChanged.
+            builder.AddAttribute(11, "SelectedItemChanged", EventCallback.Factory.Create<TItem>(this, SetSelectedItem));
             builder.CloseComponent();
             builder.AddMarkupContent(12, "\n    ");
             builder.AddContent(13, AfterTabsContent);
