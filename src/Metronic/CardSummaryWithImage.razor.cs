@@ -43,8 +43,8 @@ namespace GalnoLio.Blazor.Common.Controls.Metronic
             builder.AddAttribute(1, "class", "col-md-6 col-xxl-4");
 
             builder.OpenElement(2, "div");
-            // Unlike CardSummary, this card never gets the pointer cursor, even when clickable.
-            builder.AddAttribute(3, "class", "card");
+            // As in CardSummary, the pointer cursor appears only when a click handler is set.
+            builder.AddAttribute(3, "class", "card " + (ClickAction != null ? "cursor-pointer" : ""));
             builder.AddAttribute(4, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, ClickAction));
 
             builder.OpenElement(5, "div");
