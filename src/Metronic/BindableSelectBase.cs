@@ -74,12 +74,14 @@ namespace GalnoLio.Blazor.Common.Controls.Metronic
             }
             if (DataSource != null)
             {
+                var hasSelection = SelectedItem != null;
+                var selectedValue = hasSelection ? GetValue(SelectedItem) : null;
                 foreach (var item in DataSource)
                 {
                     var value = GetValue(item);
                     builder.OpenElement(6, "option");
                     builder.AddAttribute(7, "value", value);
-                    builder.AddAttribute(8, "selected", SelectedItem != null && GetValue(SelectedItem) == value);
+                    builder.AddAttribute(8, "selected", hasSelection && selectedValue == value);
                     builder.AddContent(9, textFunc(item));
                     builder.CloseElement();
                 }
