@@ -149,7 +149,7 @@ namespace GalnoLio.Blazor.Common.Controls.Bootstrap
                 builder.CloseElement(); //strong
             }
 
-            builder.AddContent(18, PropertyName.Humanize(LetterCasing.Title).Replace(" Id", ""));
+            builder.AddContent(18, System.Text.RegularExpressions.Regex.Replace(PropertyName.Humanize(LetterCasing.Title), " Id$", ""));
             builder.CloseElement(); //label
             builder.CloseElement(); //div
             builder.CloseElement(); //div

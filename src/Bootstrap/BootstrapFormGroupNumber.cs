@@ -75,7 +75,7 @@ namespace GalnoLio.Blazor.Common.Controls.Bootstrap
             builder.AddContent(6, ":");
             builder.CloseElement();
             builder.AddContent(7, " ");
-            builder.AddContent(8, PropertyName.Humanize(LetterCasing.Title).Replace(" Id", ""));
+            builder.AddContent(8, System.Text.RegularExpressions.Regex.Replace(PropertyName.Humanize(LetterCasing.Title), " Id$", ""));
             builder.CloseElement(); //label
             builder.AddMarkupContent(9, "\n    ");
             builder.OpenElement(10, "input");

@@ -84,7 +84,7 @@ namespace GalnoLio.Blazor.Common.Controls.Bootstrap
                 builder.CloseElement();
             }
 
-            builder.AddContent(7, PropertyName.Humanize(LetterCasing.Title).Replace(" Id", ""));
+            builder.AddContent(7, System.Text.RegularExpressions.Regex.Replace(PropertyName.Humanize(LetterCasing.Title), " Id$", ""));
             builder.CloseElement(); //label
             builder.AddMarkupContent(8, "\n    ");
             builder.OpenElement(9, "select");
@@ -110,9 +110,16 @@ namespace GalnoLio.Blazor.Common.Controls.Bootstrap
 
             if (typeof(TValue) == typeof(Guid) || _nullableUnderlyingType == typeof(Guid))
             {
-                result = (TValue)(object)Guid.Parse(value);
-                validationErrorMessage = null;
-                return true;
+                // Empty or malformed input becomes a field validation message, as for enums.
+                if (Guid.TryParse(value, out var parsedGuid))
+                {
+                    result = (TValue)(object)parsedGuid;
+                    validationErrorMessage = null;
+                    return true;
+                }
+                result = default;
+                validationErrorMessage = $"The {FieldIdentifier.FieldName} field is not valid.";
+                return false;
             }
 
             if (typeof(TValue).IsEnum || (_nullableUnderlyingType != null && _nullableUnderlyingType.IsEnum))

@@ -85,7 +85,7 @@ namespace GalnoLio.Blazor.Common.Controls.Bootstrap
                 builder.CloseElement();
             }
 
-            builder.AddContent(7, PropertyName.Humanize(LetterCasing.Title).Replace(" Id", ""));
+            builder.AddContent(7, System.Text.RegularExpressions.Regex.Replace(PropertyName.Humanize(LetterCasing.Title), " Id$", ""));
             builder.CloseElement(); //label
             builder.AddMarkupContent(8, "\n    ");
             builder.OpenElement(9, "textarea");

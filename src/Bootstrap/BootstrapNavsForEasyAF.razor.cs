@@ -105,7 +105,8 @@ namespace GalnoLio.Blazor.Common.Controls.Bootstrap
             {
                 return null;
             }
-            return item.Id.ToString();
+            // The pane's id, which the href points at too.
+            return $"{Prefix}-{item.Id}";
         }
 
         private string GetLink(TItem item)

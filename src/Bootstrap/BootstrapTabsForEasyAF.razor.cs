@@ -80,7 +80,7 @@ namespace GalnoLio.Blazor.Common.Controls.Bootstrap
                         builder.AddAttribute(19, "role", "tabpanel");
                         // Matches the nav link id "{Prefix}-{Id}-tab".
                         builder.AddAttribute(20, "aria-labelledby", GetTabId(item));
-                        builder.AddAttribute(21, "id", item.Id);
+                        builder.AddAttribute(21, "id", $"{Prefix}-{item.Id}");
                         // Keyed by Id so each pane keeps its state when items are reordered.
                         builder.SetKey(item.Id);
                         builder.AddContent(23, TabContent(item));

@@ -68,8 +68,8 @@ namespace GalnoLio.Blazor.Common.Controls.Metronic
                 builder.AddAttribute(10, "class", "menu-title");
                 builder.AddContent(11, NavigationItem.Text);
                 builder.CloseElement();
-                // The arrow shows that the entry has children; Children must be non-null.
-                if (NavigationItem.Children.Any())
+                // The arrow shows that the entry has children; null Children counts as none.
+                if (NavigationItem.Children != null && NavigationItem.Children.Any())
                 {
                     builder.AddMarkupContent(12, "<span class=\"menu-arrow\"></span>");
                 }
@@ -109,7 +109,7 @@ namespace GalnoLio.Blazor.Common.Controls.Metronic
                 link.AddAttribute(29, "class", "menu-title");
                 link.AddContent(30, NavigationItem.Text);
                 link.CloseElement();
-                if (NavigationItem.Children.Any())
+                if (NavigationItem.Children != null && NavigationItem.Children.Any())
                 {
                     link.AddMarkupContent(31, "<span class=\"menu-arrow\"></span>");
                 }

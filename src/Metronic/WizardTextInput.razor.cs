@@ -76,14 +76,12 @@ public class WizardTextInput : ComponentBase
 
 	#region Methods
 
-	private void OnValueChanged(ChangeEventArgs args) 
+	private Task OnValueChanged(ChangeEventArgs args) 
 	{ 
 		// The local copy is updated first so a re-render before the parent responds still shows
 		// the typed text.
 		Value = (string)args.Value;
-		// The returned task is not awaited, so a failure in the parent's handler is not observed
-		// here.
-		ValueChanged.InvokeAsync(Value);
+		return ValueChanged.InvokeAsync(Value);
 	}
 	
 	#endregion

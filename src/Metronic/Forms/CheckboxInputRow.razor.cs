@@ -69,7 +69,7 @@ namespace GalnoLio.Blazor.Common.Controls.Metronic.Forms
             }
             // Humanizing "CustomerId" gives "Customer Id", and dropping " Id" leaves "Customer"
             // for foreign-key fields.
-            builder.AddContent(8, PropertyName.Humanize(LetterCasing.Title).Replace(" Id", ""));
+            builder.AddContent(8, System.Text.RegularExpressions.Regex.Replace(PropertyName.Humanize(LetterCasing.Title), " Id$", ""));
             builder.CloseElement();
             builder.AddMarkupContent(9, "\n\n\t");
             builder.OpenElement(10, "div");

@@ -53,7 +53,7 @@ namespace GalnoLio.Blazor.Common.Controls.Metronic.Forms
                 builder.CloseElement();
             }
             // "StatusId" becomes "Status" once humanized and the " Id" suffix is removed.
-            builder.AddContent(8, PropertyName.Humanize(LetterCasing.Title).Replace(" Id", ""));
+            builder.AddContent(8, System.Text.RegularExpressions.Regex.Replace(PropertyName.Humanize(LetterCasing.Title), " Id$", ""));
             builder.CloseElement();
             builder.AddMarkupContent(9, "\n\t");
             builder.OpenElement(10, "div");
@@ -117,11 +117,16 @@ namespace GalnoLio.Blazor.Common.Controls.Metronic.Forms
             }
             else if (typeof(TValue) == typeof(Guid) || _nullableUnderlyingType == typeof(Guid))
             {
-                // Guid.Parse throws on empty or malformed input rather than returning a validation
-                // message.
-                result = (TValue)(object)Guid.Parse(value);
-                validationErrorMessage = null;
-                return true;
+                // Empty or malformed input becomes a field validation message, as for enums.
+                if (Guid.TryParse(value, out var parsedGuid))
+                {
+                    result = (TValue)(object)parsedGuid;
+                    validationErrorMessage = null;
+                    return true;
+                }
+                result = default;
+                validationErrorMessage = $"The {FieldIdentifier.FieldName} field is not valid.";
+                return false;
             }
             else if (typeof(TValue).IsEnum || (_nullableUnderlyingType != null && _nullableUnderlyingType.IsEnum))
             {

@@ -53,7 +53,7 @@ namespace GalnoLio.Blazor.Common.Controls.Metronic.Forms
             }
             // A trailing "Id" word is removed from the humanized name, so "ProductId" shows as
             // "Product".
-            builder.AddContent(8, PropertyName.Humanize(LetterCasing.Title).Replace(" Id", ""));
+            builder.AddContent(8, System.Text.RegularExpressions.Regex.Replace(PropertyName.Humanize(LetterCasing.Title), " Id$", ""));
             builder.CloseElement();
             builder.AddMarkupContent(9, "\n\t");
             builder.OpenElement(10, "div");
