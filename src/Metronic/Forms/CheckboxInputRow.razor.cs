@@ -107,10 +107,10 @@ namespace GalnoLio.Blazor.Common.Controls.Metronic.Forms
                 }
             }
 
-            var propertyName = memberExpression.ToString();
+            var path = memberExpression.ToString();
             // Drops the lambda parameter, so "x.Address.City" becomes "Address.City"; a nested
             // path keeps its inner dots.
-            PropertyName = propertyName.Substring(propertyName.IndexOf('.') + 1);
+            PropertyName = path.Substring(path.IndexOf('.') + 1);
             TypeName = typeof(TSource).Name;
             IdString = $"{TypeName}.{PropertyName}";
         }

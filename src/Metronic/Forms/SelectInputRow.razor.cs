@@ -89,9 +89,9 @@ namespace GalnoLio.Blazor.Common.Controls.Metronic.Forms
                 }
             }
 
-            var propertyName = memberExpression.ToString();
+            var path = memberExpression.ToString();
             // Everything after the first dot is kept, so "x.Region.Name" gives "Region.Name".
-            PropertyName = propertyName.Substring(propertyName.IndexOf('.') + 1);
+            PropertyName = path.Substring(path.IndexOf('.') + 1);
             TypeName = typeof(TSource).Name;
             IdString = $"{TypeName}.{PropertyName}";
         }

@@ -82,9 +82,9 @@ namespace GalnoLio.Blazor.Common.Controls.Metronic.Forms
                 }
             }
 
-            var propertyName = memberExpression.ToString();
+            var path = memberExpression.ToString();
             // The lambda parameter is dropped at the first dot, so "x.Name" gives "Name".
-            PropertyName = propertyName.Substring(propertyName.IndexOf('.') + 1);
+            PropertyName = path.Substring(path.IndexOf('.') + 1);
             TypeName = typeof(TSource).Name;
             IdString = $"{TypeName}.{PropertyName}";
         }
