@@ -132,7 +132,7 @@ namespace GalnoLio.Blazor.Common.Controls.Bootstrap
             builder.AddAttribute(7, "type", "checkbox");
             builder.AddAttribute(8, "class", $"{GetFormClassName()}-input {CssClass}");
             builder.AddAttribute(9, "checked", CurrentValue);
-            builder.AddAttribute(10, "onchange", Microsoft.AspNetCore.Components.EventCallback.Factory.CreateBinder(this, __value => CurrentValue = __value, CurrentValue));
+            builder.AddAttribute(10, "onchange", Microsoft.AspNetCore.Components.EventCallback.Factory.CreateBinder(this, value => CurrentValue = value, CurrentValue));
             builder.CloseElement();
 
             builder.AddMarkupContent(11, "\n        ");

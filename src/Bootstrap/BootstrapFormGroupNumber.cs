@@ -84,7 +84,7 @@ namespace GalnoLio.Blazor.Common.Controls.Bootstrap
             builder.AddAttribute(13, "class", $"form-control {CssClass}");
             builder.AddAttribute(14, "type", "number");
             builder.AddAttribute(15, "value", CurrentValue);
-            builder.AddAttribute(16, "oninput", Microsoft.AspNetCore.Components.EventCallback.Factory.CreateBinder(this, __value => CurrentValueAsString = __value, CurrentValueAsString));
+            builder.AddAttribute(16, "oninput", Microsoft.AspNetCore.Components.EventCallback.Factory.CreateBinder(this, value => CurrentValueAsString = value, CurrentValueAsString));
             builder.CloseElement();
             builder.CloseElement();
         }

@@ -92,7 +92,7 @@ namespace GalnoLio.Blazor.Common.Controls.Bootstrap
             builder.AddAttribute(11, "id", IdString);
             builder.AddAttribute(12, "class", $"form-control {CssClass}");
             builder.AddAttribute(13, "value", CurrentValue);
-            builder.AddAttribute(14, "onchange", Microsoft.AspNetCore.Components.EventCallback.Factory.CreateBinder(this, __value => CurrentValueAsString = __value, CurrentValueAsString));
+            builder.AddAttribute(14, "onchange", Microsoft.AspNetCore.Components.EventCallback.Factory.CreateBinder(this, value => CurrentValueAsString = value, CurrentValueAsString));
             builder.AddContent(15, ChildContent);
             builder.CloseElement();
             builder.CloseElement();

@@ -94,7 +94,7 @@ namespace GalnoLio.Blazor.Common.Controls.Bootstrap
             builder.AddAttribute(12, "class", $"form-control {CssClass}");
             builder.AddAttribute(13, "value", CurrentValue);
             builder.AddAttribute(14, "rows", Rows);
-            builder.AddAttribute(15, "oninput", Microsoft.AspNetCore.Components.EventCallback.Factory.CreateBinder(this, __value => CurrentValueAsString = __value, CurrentValueAsString));
+            builder.AddAttribute(15, "oninput", Microsoft.AspNetCore.Components.EventCallback.Factory.CreateBinder(this, value => CurrentValueAsString = value, CurrentValueAsString));
             builder.CloseElement();
             builder.CloseElement();
         }

@@ -77,63 +77,63 @@ namespace GalnoLio.Blazor.Common.Controls.Bootstrap
         #endregion
 
         /// <inheritdoc />
-        protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder)
+        protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder builder)
         {
-            __builder.OpenElement(0, "div");
-            __builder.AddAttribute(1, "class", "col");
-            __builder.OpenElement(2, "div");
-            __builder.AddAttribute(3, "class", "card h-100");
-            __builder.AddAttribute(4, "onclick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, ClickAction));
-            __builder.OpenElement(5, "div");
-            __builder.AddAttribute(6, "class", "card-img-top d-flex justify-content-center align-items-center");
-            __builder.AddAttribute(7, "style", ImageWrapperStyle);
+            builder.OpenElement(0, "div");
+            builder.AddAttribute(1, "class", "col");
+            builder.OpenElement(2, "div");
+            builder.AddAttribute(3, "class", "card h-100");
+            builder.AddAttribute(4, "onclick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, ClickAction));
+            builder.OpenElement(5, "div");
+            builder.AddAttribute(6, "class", "card-img-top d-flex justify-content-center align-items-center");
+            builder.AddAttribute(7, "style", ImageWrapperStyle);
             if (!string.IsNullOrWhiteSpace(IconClass))
             {
-                __builder.OpenElement(8, "i");
-                __builder.AddAttribute(9, "class", IconClass);
-                __builder.CloseElement();
+                builder.OpenElement(8, "i");
+                builder.AddAttribute(9, "class", IconClass);
+                builder.CloseElement();
             }
             if (!string.IsNullOrWhiteSpace(ImageUrl))
             {
-                __builder.OpenElement(10, "img");
-                __builder.AddAttribute(11, "class", ImageClass);
-                __builder.AddAttribute(12, "src", ImageUrl);
-                __builder.CloseElement();
+                builder.OpenElement(10, "img");
+                builder.AddAttribute(11, "class", ImageClass);
+                builder.AddAttribute(12, "src", ImageUrl);
+                builder.CloseElement();
             }
             if (!string.IsNullOrWhiteSpace(ImageSpan))
             {
-                __builder.OpenElement(13, "span");
-                __builder.AddAttribute(14, "class", "category");
-                __builder.AddContent(15, ImageSpan);
-                __builder.CloseElement();
+                builder.OpenElement(13, "span");
+                builder.AddAttribute(14, "class", "category");
+                builder.AddContent(15, ImageSpan);
+                builder.CloseElement();
             }
-            __builder.CloseElement();
-            __builder.AddMarkupContent(16, "\n        ");
-            __builder.OpenElement(17, "div");
-            __builder.AddAttribute(18, "class", "card-body");
-            __builder.OpenElement(19, "h5");
-            __builder.AddAttribute(20, "class", "card-title");
-            __builder.OpenElement(21, "strong");
-            __builder.AddContent(22, Title);
-            __builder.CloseElement();
-            __builder.CloseElement();
+            builder.CloseElement();
+            builder.AddMarkupContent(16, "\n        ");
+            builder.OpenElement(17, "div");
+            builder.AddAttribute(18, "class", "card-body");
+            builder.OpenElement(19, "h5");
+            builder.AddAttribute(20, "class", "card-title");
+            builder.OpenElement(21, "strong");
+            builder.AddContent(22, Title);
+            builder.CloseElement();
+            builder.CloseElement();
             if (!string.IsNullOrWhiteSpace(Description))
             {
-                __builder.OpenElement(23, "p");
-                __builder.AddAttribute(24, "class", "card-text");
-                __builder.AddContent(25, Html.Raw(Description));
-                __builder.CloseElement();
+                builder.OpenElement(23, "p");
+                builder.AddAttribute(24, "class", "card-text");
+                builder.AddContent(25, Html.Raw(Description));
+                builder.CloseElement();
             }
-            __builder.CloseElement();
+            builder.CloseElement();
             if (FooterContent != null)
             {
-                __builder.OpenElement(26, "div");
-                __builder.AddAttribute(27, "class", "card-footer " + FooterClass);
-                __builder.AddContent(28, FooterContent);
-                __builder.CloseElement();
+                builder.OpenElement(26, "div");
+                builder.AddAttribute(27, "class", "card-footer " + FooterClass);
+                builder.AddContent(28, FooterContent);
+                builder.CloseElement();
             }
-            __builder.CloseElement();
-            __builder.CloseElement();
+            builder.CloseElement();
+            builder.CloseElement();
         }
 
 
