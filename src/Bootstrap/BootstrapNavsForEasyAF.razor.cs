@@ -113,7 +113,7 @@ namespace GalnoLio.Blazor.Common.Controls.Bootstrap
         {
             if (IsForTabs == false)
             {
-                return $"#";
+                return "#";
             }
             // Example: Prefix "order" and an Id give "#order-{Id}".
             return $"#{Prefix}-{item.Id}";

@@ -55,7 +55,7 @@ namespace GalnoLio.Blazor.Common.Controls.Metronic
                 builder.AddAttribute(5, "CssClass", ActionButton.ButtonClass);
                 builder.AddAttribute(6, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, ActionButton.ActionMethod));
                 // IsDisabledFunc is invoked on every render, so it must be non-null and cheap.
-                builder.AddAttribute(7, "Enabled", (bool?)!ActionButton.IsDisabledFunc.Invoke());
+                builder.AddAttribute(7, "Enabled", !ActionButton.IsDisabledFunc.Invoke());
                 builder.AddAttribute(8, "ChildContent", (RenderFragment)(content =>
                 {
                     content.OpenElement(9, "i");
@@ -67,13 +67,9 @@ namespace GalnoLio.Blazor.Common.Controls.Metronic
                 builder.CloseComponent();
             }
 
-            // ActionButton is never null here because BuildRenderTree returns early, so the null
-            // branch does not change the result.
-            bool? toggleEnabled = ActionButton is null ? null : !ActionButton.IsDisabledFunc.Invoke();
-
             builder.OpenComponent<HxDropdownToggleButton>(13);
             builder.AddAttribute(14, "CssClass", ActionButton.ButtonClass);
-            builder.AddAttribute(15, "Enabled", toggleEnabled);
+            builder.AddAttribute(15, "Enabled", !ActionButton.IsDisabledFunc.Invoke());
             builder.AddAttribute(16, "ChildContent", (RenderFragment)(content =>
             {
                 // A split toggle shows no visible label, so AccessibilityText is the only text
@@ -120,14 +116,10 @@ namespace GalnoLio.Blazor.Common.Controls.Metronic
                     continue;
                 }
 
-                // A null child would already have failed on ButtonText above, so the null check
-                // never applies.
-                bool? itemEnabled = childAction is null ? null : !childAction.IsDisabledFunc.Invoke();
-
                 builder.OpenComponent<HxDropdownItem>(31);
                 // Each item gets its own callback so a click runs that child's ActionMethod.
                 builder.AddAttribute(32, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, childAction.ActionMethod));
-                builder.AddAttribute(33, "Enabled", itemEnabled);
+                builder.AddAttribute(33, "Enabled", !childAction.IsDisabledFunc.Invoke());
                 builder.AddAttribute(34, "ChildContent", (RenderFragment)(item =>
                 {
                     item.OpenElement(35, "i");

@@ -60,7 +60,7 @@ namespace GalnoLio.Blazor.Common.Controls.Metronic
                 builder.AddAttribute(9, "Tooltip", actionButton.Tooltip);
                 builder.AddAttribute(10, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, actionButton.ActionMethod));
                 // Enabled is the negation of IsDisabledFunc, which is evaluated on every render.
-                builder.AddAttribute(11, "Enabled", (bool?)!actionButton.IsDisabledFunc.Invoke());
+                builder.AddAttribute(11, "Enabled", !actionButton.IsDisabledFunc.Invoke());
                 builder.AddAttribute(12, "ChildContent", (RenderFragment)(content =>
                 {
                     content.OpenElement(13, "i");
